@@ -7,43 +7,19 @@ namespace ContractConfigurator
 {
     public abstract class BehaviourFactory
     {
-        public virtual bool Load(ConfigNode configNode)
-        {
-            return true;
-        }
-
+        public virtual bool Load(ConfigNode configNode) => true;
         public abstract ContractBehaviour Generate(ConfiguredContract contract);
     }
 
     // The host calls the public methods; behaviours override the protected ones.
     public class ContractBehaviour
     {
-        public void Accept()
-        {
-            OnAccepted();
-        }
-
-        public void Load(ConfigNode configNode)
-        {
-            OnLoad(configNode);
-        }
-
-        public void Save(ConfigNode configNode)
-        {
-            OnSave(configNode);
-        }
-
-        protected virtual void OnAccepted()
-        {
-        }
-
-        protected virtual void OnLoad(ConfigNode configNode)
-        {
-        }
-
-        protected virtual void OnSave(ConfigNode configNode)
-        {
-        }
+        public void Accept() => OnAccepted();
+        public void Load(ConfigNode configNode) => OnLoad(configNode);
+        public void Save(ConfigNode configNode) => OnSave(configNode);
+        protected virtual void OnAccepted() { }
+        protected virtual void OnLoad(ConfigNode configNode) { }
+        protected virtual void OnSave(ConfigNode configNode) { }
     }
 
     public class ConfiguredContract : Contracts.Contract
@@ -55,10 +31,9 @@ namespace ContractConfigurator
         // A required value: handed to setter when present; when absent an error is written and false returned.
         public static bool ParseValue<T>(ConfigNode configNode, string key, Action<T> setter, BehaviourFactory obj)
         {
-            string value = configNode.GetValue(key);
-            if (value == null)
+            if (configNode.GetValue(key) == null)
             {
-                Console.Error.WriteLine(obj.GetType().Name + ": required value '" + key + "' is missing from " + configNode.name);
+                Console.Error.WriteLine(obj.GetType().Name + ": required value '" + key + "' is missing");
                 return false;
             }
             setter(ParseValue<T>(configNode, key, false));
@@ -75,16 +50,7 @@ namespace ContractConfigurator
     {
         public static List<ContractGroup> AllGroups = new List<ContractGroup>();
         public string name;
-
-        public ContractGroup(string name)
-        {
-            this.name = name;
-        }
-
-        public bool BelongsToGroup(ContractType contractType)
-        {
-            return contractType.group == this;
-        }
+        public bool BelongsToGroup(ContractType contractType) => contractType.group == this;
     }
 
     public class ContractType
@@ -92,22 +58,12 @@ namespace ContractConfigurator
         public static List<ContractType> AllContractTypes = new List<ContractType>();
         public string name;
         public ContractGroup group;
-
-        public ContractType(string name, ContractGroup group)
-        {
-            this.name = name;
-            this.group = group;
-        }
     }
 
     public static class ContractDisabler
     {
         // Each disabled contract type's name, with the group that disabled it.
         public static Dictionary<string, ContractGroup> DisabledContracts = new Dictionary<string, ContractGroup>();
-
-        public static void SetContractToDisabled(string contractType, ContractGroup group)
-        {
-            DisabledContracts[contractType] = group;
-        }
+        public static void SetContractToDisabled(string contractType, ContractGroup group) => DisabledContracts[contractType] = group;
     }
 }

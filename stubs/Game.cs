@@ -6,59 +6,35 @@ public class ConfigNode
     public string name;
     Dictionary<string, string> values = new Dictionary<string, string>();
 
-    public ConfigNode(string name)
-    {
-        this.name = name;
-    }
-
-    public void AddValue(string key, string value)
-    {
-        values.TryAdd(key, value);
-    }
-
-    public string GetValue(string key)
-    {
-        return values.TryGetValue(key, out string value) ? value : null;
-    }
+    public ConfigNode(string name) => this.name = name;
+    public void AddValue(string key, string value) => values.TryAdd(key, value);
+    public string GetValue(string key) => values.TryGetValue(key, out string value) ? value : null;
 }
 
 public enum TransactionReasons
 {
-    None = 0,
-    ContractReward = 1
+    ContractReward
 }
 
 public class Funding
 {
     public static Funding Instance = new Funding();
     public double Funds;
-
-    public void AddFunds(double value, TransactionReasons reason)
-    {
-        Funds += value;
-    }
+    public void AddFunds(double value, TransactionReasons reason) => Funds += value;
 }
 
 public class Reputation
 {
     public static Reputation Instance = new Reputation();
     public float reputation;
-
-    public void AddReputation(float value, TransactionReasons reason)
-    {
-        reputation += value;
-    }
+    public void AddReputation(float value, TransactionReasons reason) => reputation += value;
 }
 
 public class ResearchAndDevelopment
 {
     public static ResearchAndDevelopment Instance = new ResearchAndDevelopment();
     public float Science;
-
-    public void AddScience(float value, TransactionReasons reason)
-    {
-        Science += value;
-    }
+    public void AddScience(float value, TransactionReasons reason) => Science += value;
 }
 
 namespace Contracts

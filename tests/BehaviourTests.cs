@@ -7,7 +7,6 @@ namespace LorveTro
 {
     public class BehaviourTests
     {
-        // xunit makes a new instance for each test, so each starts from a fresh career.
         public BehaviourTests()
         {
             Funding.Instance = new Funding { Funds = 1000 };
@@ -54,11 +53,11 @@ namespace LorveTro
         [Fact]
         public void DisableGroupDisablesTheGroupsTypesThatMatchACurrentContract()
         {
-            ContractGroup group = new ContractGroup("Mun");
-            ContractGroup otherGroup = new ContractGroup("Minmus");
+            ContractGroup group = new ContractGroup { name = "Mun" };
+            ContractGroup otherGroup = new ContractGroup { name = "Minmus" };
             ContractGroup.AllGroups.AddRange(new[] { group, otherGroup });
-            ContractType.AllContractTypes.AddRange(new[] {
-                new ContractType("Orbit Mun", group), new ContractType("Land on Mun", group), new ContractType("Land on Minmus", otherGroup) });
+            ContractType.AllContractTypes.AddRange(new[] { new ContractType { name = "Orbit Mun", group = group },
+                new ContractType { name = "Land on Mun", group = group }, new ContractType { name = "Land on Minmus", group = otherGroup } });
             AddContract("Orbit Mun");
             AddContract("Land on Minmus");
 
@@ -67,30 +66,27 @@ namespace LorveTro
             Assert.Equal(new Dictionary<string, ContractGroup> { { "Orbit Mun", group } }, ContractDisabler.DisabledContracts);
         }
 
-        [Theory]
-        [InlineData(typeof(HMCompleteContractFactory), typeof(HMCompleteContract), "contractTypeName")]
-        [InlineData(typeof(HMDisableGroupFactory), typeof(HMDisableGroup), "contractGroup")]
-        public void BehaviourKeepsItsSettingThroughSaveAndLoad(System.Type factoryType, System.Type behaviourType, string key)
+        [Fact]
+        public void EachBehaviourKeepsItsSettingThroughSaveAndLoad()
         {
-            ConfigNode saved = new ConfigNode("BEHAVIOUR");
-            Generate((BehaviourFactory)System.Activator.CreateInstance(factoryType), key, "Mun").Save(saved);
+            AssertReloadKeepsSetting(new HMCompleteContractFactory(), new HMCompleteContract(), "contractTypeName");
+            AssertReloadKeepsSetting(new HMDisableGroupFactory(), new HMDisableGroup(), "contractGroup");
+        }
 
-            ContractBehaviour reloaded = (ContractBehaviour)System.Activator.CreateInstance(behaviourType);
+        static void AssertReloadKeepsSetting(BehaviourFactory factory, ContractBehaviour reloaded, string key)
+        {
+            ConfigNode saved = new ConfigNode("BEHAVIOUR"), resaved = new ConfigNode("BEHAVIOUR");
+            Generate(factory, key, "Mun").Save(saved);
             reloaded.Load(saved);
-            ConfigNode resaved = new ConfigNode("BEHAVIOUR");
             reloaded.Save(resaved);
-
             Assert.Equal("Mun", resaved.GetValue(key));
         }
 
-        [Theory]
-        [InlineData(typeof(HMCompleteContractFactory))]
-        [InlineData(typeof(HMDisableGroupFactory))]
-        public void FactoryFailsToLoadWithoutItsSetting(System.Type factoryType)
+        [Fact]
+        public void FactoryFailsToLoadWithoutItsSetting()
         {
-            BehaviourFactory factory = (BehaviourFactory)System.Activator.CreateInstance(factoryType);
-
-            Assert.False(factory.Load(new ConfigNode("BEHAVIOUR")));
+            Assert.False(new HMCompleteContractFactory().Load(new ConfigNode("BEHAVIOUR")));
+            Assert.False(new HMDisableGroupFactory().Load(new ConfigNode("BEHAVIOUR")));
         }
     }
 }
